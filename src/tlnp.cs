@@ -141,7 +141,7 @@ namespace renvofen.micaps3
                     {
                         line = getNextLine(sr);
                         // This inner loop reads to the end of the stream, so the outer loop ends
-                        // after this pass.
+                        // here.
                         while (!sr.EndOfStream)
                         {
                             line = getNextLine(sr);
@@ -154,11 +154,12 @@ namespace renvofen.micaps3
                                 tlnpStationSum++;
                             }
                         }
+                        break;
                     }
 
                 }
-                // Every line is also checked against the second layout, including the header line
-                // or the last line read above. In that layout, ids above 50000 sit in field 2, lat
+                // Every other line is also checked against the second layout, including a header
+                // line that is not "diamond 5". In that layout, ids above 50000 sit in field 2, lat
                 // in field 3 and lon in field 4.
                 strs = GlobalRes.ToStringArray(line);
                 if (strs[0] == "5")
@@ -182,8 +183,7 @@ namespace renvofen.micaps3
         {
             LayerZOrder zOrderData = new LayerZOrder();
             zOrderData.obj = this;
-            // This is always 150, whatever Z_Order has been set to.
-            zOrderData.zOrder = 150;
+            zOrderData.zOrder = z_order;
             list.Add(zOrderData);
         }
 
@@ -192,9 +192,8 @@ namespace renvofen.micaps3
         {
             DateTime dt = new DateTime(1, 1, 1, 0, 0, 0);
             string shortfilename = filename;
-            // Only the text after the last backslash is parsed. A name with no backslash is used
-            // whole.
-            shortfilename = shortfilename.Substring(shortfilename.LastIndexOf('\\') + 1, shortfilename.Length - shortfilename.LastIndexOf('\\') - 1);
+            // Only the text after the last '\\' or '/' is parsed. A name with neither is used whole.
+            shortfilename = shortfilename.Substring(shortfilename.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             basetime = DateTime.MinValue;
             fcstminutes = -1;
             // Names must be exactly 12 characters, as YYMMDDHH.FFF. Otherwise, or if parsing
@@ -233,8 +232,8 @@ namespace renvofen.micaps3
         public override string getFilenameByTimeInterval(string fullPathFile, int prevOrNext, DateTime specialTime, out double realInterval)
         {
             string path = fullPathFile;
-            // The input must contain a backslash, or Substring throws.
-            path = path.Substring(0, path.LastIndexOf('\\'));
+            // The input must contain a '\\' or '/', or Substring throws.
+            path = path.Substring(0, path.LastIndexOfAny(new char[] { '\\', '/' }));
             string[] sAllLinuxFiles = Directory.GetFiles(path, "*.*");
             // Files are sorted by name, and the comparison below is strict, so on a tie the first
             // name in sorted order wins.

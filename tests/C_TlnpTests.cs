@@ -29,6 +29,20 @@ namespace renvofen.micaps3
         }
 
         [Fact]
+        public void ReadFileTakesADiamond5File()
+        {
+            C_Tlnp tlnp = new C_Tlnp();
+            string filename = WriteFile("0 diamond 5 stations\n13 12 13 08 2\n5 54511 116.47 39.80\n5 58362 121.45 31.40\n");
+            Assert.Equal("Sucess", tlnp.ReadFile(filename));
+            Assert.Equal(2, tlnp.tlnpStationSum);
+            Assert.Equal(new string[] { "54511", "58362" }, new string[] { tlnp.tlnpStation[0], tlnp.tlnpStation[1] });
+            Assert.Equal(116.47f, tlnp.tlnpLon[0]);
+            Assert.Equal(39.80f, tlnp.tlnpLat[0]);
+            Assert.Equal(121.45f, tlnp.tlnpLon[1]);
+            Assert.Equal(31.40f, tlnp.tlnpLat[1]);
+        }
+
+        [Fact]
         public void SetPropertyTakesColorAndFont()
         {
             C_ChartBase_Property property = (C_ChartBase_Property)new C_Tlnp().GetPropertyInstance();
@@ -52,6 +66,33 @@ namespace renvofen.micaps3
             Assert.Equal(new DateTime(1, 1, 1), tlnp.getDateTimeFromFilename("01100808.24", out basetime, out fcstminutes));
             Assert.Equal(DateTime.MinValue, basetime);
             Assert.Equal(-1, fcstminutes);
+        }
+
+        [Fact]
+        public void GetFilenameByTimeIntervalFindsTheNearestFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            foreach (string name in new string[] { "01100808.000", "01100808.006", "01100808.012" })
+                File.WriteAllText(folder + "/" + name, "");
+            C_Tlnp tlnp = new C_Tlnp();
+            double realInterval;
+            Assert.Equal(folder + "/01100808.006", tlnp.getFilenameByTimeInterval(folder + "/01100808.000", 0, new DateTime(2001, 10, 8, 13, 0, 0), out realInterval));
+            Assert.Equal(60, realInterval);
+            File.WriteAllText(folder + "/00.txt", "");
+            Assert.Equal("--", tlnp.getFilenameByTimeInterval(folder + "/01100808.000", 0, new DateTime(2001, 10, 8, 13, 0, 0), out realInterval));
+        }
+
+        [Fact]
+        public void AddLayerHandsOnZOrder()
+        {
+            C_Tlnp tlnp = new C_Tlnp();
+            ArrayList list = new ArrayList();
+            tlnp.Z_Order = 300;
+            tlnp.AddLayer(list);
+            tlnp.Z_Order = 150;
+            Assert.Same(tlnp, ((LayerZOrder)list[0]).obj);
+            Assert.Equal(300, ((LayerZOrder)list[0]).zOrder);
         }
 
         [Fact]
