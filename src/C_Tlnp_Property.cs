@@ -27,12 +27,11 @@ namespace renvofen.micaps3
 
         void Initialize()
         {
-            // This runs before the IsInitialized check, so each new instance replaces the shared
-            // font for all instances, even after the first one.
-            font = new Font("宋体", 9, FontStyle.Regular);
             if (IsInitialized)
                 return;
 
+            // The shared font is made once, so a later instance keeps the font the user chose.
+            font = new Font("宋体", 9, FontStyle.Regular);
             // This scan runs once per process because IsInitialized is static. Every subdirectory
             // of "modual" must contain modual.xml, or Load throws.
             string strModualPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "modual";

@@ -70,8 +70,9 @@ namespace renvofen.micaps3
                 // Converts degrees to screen coordinates. The dot is 4x4 pixels, centred on the
                 // station by the -2 offsets.
                 map.MemTY(tlnpLon[jj], tlnpLat[jj], ref xx, ref yy);
-                pDC.FillEllipse(new SolidBrush(Color.Black), xx - 2, yy - 2, 4, 4);
+                pDC.FillEllipse(Brushes.Black, xx - 2, yy - 2, 4, 4);
             }
+            fo.Dispose();
         }
 
         public override DateTime NextDateTime()
@@ -95,24 +96,24 @@ namespace renvofen.micaps3
                 return "File Not Exist";
             }
             string line = sr.ReadLine();
+            sr.Close();
             string[] strs = GlobalRes.ToStringArray(line);
             if (Convert.ToInt32(strs[0]) != 0 && strs[1] != "diamond" && strs[2] != "5")
             {
             }
-            sr.Close();
             readTlnpFile(filename);
 
             return "Sucess";
         }
         /// <summary>
-        /// Skips blank lines. Null comes back only when the first read is already at end of stream.
+        /// Skips blank lines. Null comes back when the end of the stream comes first.
         /// </summary>
         public string getNextLine(StreamReader fileReader)
         {
             string line = fileReader.ReadLine();
             if (line == null)
                 return null;
-            while (line.Length < 1)
+            while (line != null && line.Length < 1)
             {
                 line = fileReader.ReadLine();
             }
@@ -145,6 +146,8 @@ namespace renvofen.micaps3
                         while (!sr.EndOfStream)
                         {
                             line = getNextLine(sr);
+                            if (line == null)
+                                break;
                             strs = GlobalRes.ToStringArray(line);
                             if (strs[0] == "5")
                             {
@@ -241,7 +244,7 @@ namespace renvofen.micaps3
             DateTime tmpTime = new DateTime(1, 1, 1, 0, 0, 0);
             DateTime fileTime;
             string result = "--";
-            int closeIndex = 0;
+            int closeIndex = -1;
             TimeSpan ts, tsTmp;
             tsTmp = TimeSpan.MaxValue;
             double interval, resultInterval = tsTmp.TotalMinutes;
@@ -250,12 +253,11 @@ namespace renvofen.micaps3
             for (int i = 0; i < sAllLinuxFiles.Length; i++)
             {
                 fileTime = getDateTimeFromFilename(sAllLinuxFiles[i], out basetime, out fcstminutes);//得到图片的DateTime
-                // The search stops at the first name that does not parse and returns "--". If that
-                // happens on the first file, realInterval is TimeSpan.MaxValue in minutes.
+                // Names that do not parse are passed over. If none parses, this returns "--" and
+                // realInterval is TimeSpan.MaxValue in minutes.
                 if (fileTime == tmpTime)
                 {
-                    realInterval = resultInterval;
-                    return result;
+                    continue;
                 }
                 ts = fileTime - specialTime;
                 interval = ts.TotalMinutes;
@@ -268,7 +270,8 @@ namespace renvofen.micaps3
                 }
             }
             realInterval = resultInterval;
-            result = sAllLinuxFiles[closeIndex];
+            if (closeIndex >= 0)
+                result = sAllLinuxFiles[closeIndex];
             return result;
         }
         #endregion

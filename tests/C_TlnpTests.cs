@@ -32,7 +32,7 @@ namespace renvofen.micaps3
         public void ReadFileTakesADiamond5File()
         {
             C_Tlnp tlnp = new C_Tlnp();
-            string filename = WriteFile("0 diamond 5 stations\n13 12 13 08 2\n5 54511 116.47 39.80\n5 58362 121.45 31.40\n");
+            string filename = WriteFile("0 diamond 5 stations\n13 12 13 08 2\n5 54511 116.47 39.80\n5 58362 121.45 31.40\n\n\n");
             Assert.Equal("Sucess", tlnp.ReadFile(filename));
             Assert.Equal(2, tlnp.tlnpStationSum);
             Assert.Equal(new string[] { "54511", "58362" }, new string[] { tlnp.tlnpStation[0], tlnp.tlnpStation[1] });
@@ -80,7 +80,10 @@ namespace renvofen.micaps3
             Assert.Equal(folder + "/01100808.006", tlnp.getFilenameByTimeInterval(folder + "/01100808.000", 0, new DateTime(2001, 10, 8, 13, 0, 0), out realInterval));
             Assert.Equal(60, realInterval);
             File.WriteAllText(folder + "/00.txt", "");
-            Assert.Equal("--", tlnp.getFilenameByTimeInterval(folder + "/01100808.000", 0, new DateTime(2001, 10, 8, 13, 0, 0), out realInterval));
+            Assert.Equal(folder + "/01100808.006", tlnp.getFilenameByTimeInterval(folder + "/01100808.000", 0, new DateTime(2001, 10, 8, 13, 0, 0), out realInterval));
+            Directory.CreateDirectory(folder + "/other");
+            File.WriteAllText(folder + "/other/00.txt", "");
+            Assert.Equal("--", tlnp.getFilenameByTimeInterval(folder + "/other/00.txt", 0, new DateTime(2001, 10, 8, 13, 0, 0), out realInterval));
         }
 
         [Fact]
