@@ -61,8 +61,6 @@ namespace renvofen.micaps3
 
         public override void Draw(Graphics pDC)
         {
-            int iw = 12;
-            Font fo = new Font("宋体", iw);
             float xx = 0, yy = 0;
 
             for (int jj = 0; jj < tlnpStationSum; jj++)
@@ -72,7 +70,6 @@ namespace renvofen.micaps3
                 map.MemTY(tlnpLon[jj], tlnpLat[jj], ref xx, ref yy);
                 pDC.FillEllipse(Brushes.Black, xx - 2, yy - 2, 4, 4);
             }
-            fo.Dispose();
         }
 
         public override DateTime NextDateTime()
