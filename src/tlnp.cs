@@ -191,9 +191,8 @@ namespace renvofen.micaps3
         public override DateTime getDateTimeFromFilename(string filename, out DateTime basetime, out int fcstminutes)
         {
             DateTime dt = new DateTime(1, 1, 1, 0, 0, 0);
-            string shortfilename = filename;
             // Only the text after the last '\\' or '/' is parsed. A name with neither is used whole.
-            shortfilename = shortfilename.Substring(shortfilename.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            string shortfilename = filename.Substring(filename.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             basetime = DateTime.MinValue;
             fcstminutes = -1;
             // Names must be exactly 12 characters, as YYMMDDHH.FFF. Otherwise, or if parsing
@@ -231,9 +230,8 @@ namespace renvofen.micaps3
         /// </summary>
         public override string getFilenameByTimeInterval(string fullPathFile, int prevOrNext, DateTime specialTime, out double realInterval)
         {
-            string path = fullPathFile;
             // The input must contain a '\\' or '/', or Substring throws.
-            path = path.Substring(0, path.LastIndexOfAny(new char[] { '\\', '/' }));
+            string path = fullPathFile.Substring(0, fullPathFile.LastIndexOfAny(new char[] { '\\', '/' }));
             string[] sAllLinuxFiles = Directory.GetFiles(path, "*.*");
             // Files are sorted by name, and the comparison below is strict, so on a tie the first
             // name in sorted order wins.
@@ -242,9 +240,8 @@ namespace renvofen.micaps3
             DateTime fileTime;
             string result = "--";
             int closeIndex = -1;
-            TimeSpan ts, tsTmp;
-            tsTmp = TimeSpan.MaxValue;
-            double interval, resultInterval = tsTmp.TotalMinutes;
+            TimeSpan ts;
+            double interval, resultInterval = TimeSpan.MaxValue.TotalMinutes;
             DateTime basetime;
             int fcstminutes;
             for (int i = 0; i < sAllLinuxFiles.Length; i++)
